@@ -43,7 +43,6 @@ namespace BitLaboratory.Windows.NavigationPanes
 
 		public Icon Icon { get { return _icon; } set { _icon = value; Invalidate(); } }
 
-		[Browsable(true), EditorBrowsable(EditorBrowsableState.Always)]
 		public override string Text { get { return base.Text; } set { base.Text = value; Invalidate(); } }
 
 		public bool UseVisualStyles { get { return _useVisualStyles; } set { _useVisualStyles = value; Invalidate(); } }
