@@ -62,7 +62,7 @@ namespace BitLaboratory.Windows.NavigationPanes.Drawing
 		private void Changed()
 		{
 			if (_owner != null)
-				_owner.Invalidate(true);
+				_owner.Invalidate();
 		}
 
 		public override string ToString()
