@@ -426,9 +426,11 @@ namespace NavigationPanes
 		#region PanesTrayOption
 		private void OnPanesTrayOptions(object sender, EventArgs e)
 		{
-			PanesTrayOptions popup = new PanesTrayOptions();
-			// Modal and owned by the sidebar; returns only after the options dialog is closed.
-			popup.ShowDialog(_control);
+			using (PanesTrayOptions popup = new PanesTrayOptions())
+			{
+				// Modal and owned by the sidebar; returns only after the options dialog is closed.
+				popup.ShowDialog(_control);
+			}
 		}
 
 		#endregion

@@ -234,12 +234,13 @@ namespace WinBarcodes
 		{
 			try
 			{
-				BarcodePreview preview = new BarcodePreview();
-			
-				// The setter also sizes the preview and fills its title from the image's
-				// resolution.
-				preview.BarcodeImage = _barcode.BarcodeImage;
-				preview.ShowDialog( this );
+				using (BarcodePreview preview = new BarcodePreview())
+				{
+					// The setter also sizes the preview and fills its title from the image's
+					// resolution.
+					preview.BarcodeImage = _barcode.BarcodeImage;
+					preview.ShowDialog( this );
+				}
 			} 
 			catch( Exception ex )
 			{
